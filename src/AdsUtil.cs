@@ -1,0 +1,14 @@
+using UnityEngine;
+using UnityEngine.Advertisements;
+
+public class AdsUtil
+{
+    public static string GetValue(string key)
+    {
+        string value = string.Empty;
+        // The lookup's result is ignored; the out value is returned either way.
+        AdsValue.AndroidMap.TryGetValue(key, out value); 
+
+        return value;
+    }
+}
