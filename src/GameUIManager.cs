@@ -705,6 +705,7 @@ public class GameUIManager : MonoBehaviour
 			}
 		}
         Time.timeScale = 1;
+        GameParam.toHome = true;
         SceneManager.LoadScene(Scenes.Loading);
     }
 

@@ -34,6 +34,16 @@ public class HttpUtil {
 		return Convert.ToBase64String (B);
 	}
 
+	//签名并发送请求: data 只含 postMap, appKey 只参与签名
+	public static WWW Post(string path, Dictionary<string, string> postMap){
+		WWWForm form = new WWWForm();
+		string data = PostMap2Data(postMap);
+		postMap.Add("appKey", Constants.AppKey);
+		form.AddField("data", data);
+		form.AddField("sign", BuildSign(postMap));
+		return new WWW(Constants.UrlServer + path, form);
+	}
+
 	//SHA1加密
 	private static string EncryptToSHA1(string str) {	
 		byte[] strbyte = System.Text.Encoding.UTF8.GetBytes(str);

@@ -26,6 +26,58 @@ public enum BoardScoreModel//记分牌模式
 	Small,
 }
 
+//游戏模式 (名称发送到服务器)
+public enum GameModel
+{
+	LimitTime,
+	LimitArrow,
+	LimitFast,
+	Challenge
+}
+
+public enum Language
+{
+	Chinese,
+	English
+}
+
+//蓄力时的视角
+public enum View
+{
+	Bigger,
+	Biggest,
+	NoView
+}
+
+public enum DeviceType
+{
+	ANDROID,
+	IOS,
+	PC
+}
+
+//小鸟动画状态
+public enum States
+{
+	Normal,
+	Idle
+}
+
+//排行榜类型 总榜 周榜
+public enum PaimingType
+{
+	Zong,
+	Zhou
+}
+
+//排行榜分数显示方式
+public enum PaimingValueType
+{
+	Normal,
+	Time,
+	Level
+}
+
 /// <summary>
 /// Each setter assigns the value and returns true only when it changed, so callers can skip work
 /// when nothing changed.

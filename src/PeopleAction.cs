@@ -332,5 +332,6 @@ public class PeopleAction : MonoBehaviour  {
     }
 
     public void StopLagongSound() {
+        SoundUtil.Stop(this.lagong);
     }
 }

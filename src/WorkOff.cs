@@ -75,6 +75,9 @@ public class WorkOff : MonoBehaviour
     }
 
     private void IfShowPinglun(){
+        if (!PrefsUtil.GetHasPinglun()) {
+            this.pinglunObj.SetActive(true);
+        }
     }
 
     private void BuildUserInfo() {
