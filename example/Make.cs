@@ -103,7 +103,7 @@ namespace Host
         {
             if (type == typeof(GameObject)) return Panel(name, parent);
             if (type == typeof(Transform) || type == typeof(RectTransform)) return Obj(name, parent).transform;
-            if (type == typeof(Sending) || type == typeof(VideoMsg))
+            if (type == typeof(VideoMsg))
             {
                 Component popup = Fill(Obj(name, parent).AddComponent(type));
                 popup.gameObject.SetActive(false);

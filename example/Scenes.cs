@@ -37,6 +37,7 @@ namespace Host
             home.gameObject.AddComponent<AudioSource>();
             HomeLanguage lang = Add<HomeLanguage>("HomeLanguage");
             BackGroundFront back = Add<BackGroundFront>("BackGround");
+            Sending sending = Fill(Add<Sending>("Sending", null, false));
             Notice notice = Fill(Add<Notice>("Notice"));
             notice.msgText.GetComponent<RectTransform>().sizeDelta = new Vector2(400, 30);
             WorkOff workOff = Add<WorkOff>("WorkOff", null, false);
@@ -74,7 +75,7 @@ namespace Host
             lang.invitationText = Button("inviteBtn", true);
             lang.totalRankingText = Button("totalRankingBtn", true);
             lang.weekRankingText = Button("weekRankingBtn", true);
-            home.mailNum = Panel("mailNum", online[1].transform);
+            home.mailNum = Panel("mailNum", lang.mailText.transform.parent);
             Fill(home, null, ("headers", 2), ("dengjiSprites", 1));
 
             workOff.reConnectBtn = Panel("reconnectBtn", h);
@@ -95,6 +96,7 @@ namespace Host
             {
                 T w = Add<T>(typeof(T).Name);
                 typeof(T).GetField("backGroundFront").SetValue(w, back);
+                typeof(T).GetField("sending")?.SetValue(w, sending);
                 windows.Add(w);
                 return Fill(w, null, arrays);
             }
@@ -148,6 +150,7 @@ namespace Host
             Honor honor = Add<Honor>("Honor");
             honor.noJz = Panel("noJz", honor.transform, false);
             honor.backGroundFront = back;
+            honor.sending = sending;
             windows.Add(Fill(honor));
             lang.honorNoHonorText = LabelOf(honor.noJz);
             lang.honorListText = Label(honor.transform, "title");

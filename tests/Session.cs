@@ -13,22 +13,49 @@ using UnityEngine;
 public sealed class Session : IDisposable
 {
     public readonly List<string> Output = new List<string>();
-    public readonly Server Server;
+    public Server Server;
     public readonly string Url;
+    /// <summary>One line per request the server answered: "path -> code".</summary>
+    public readonly StringWriter ServerLog = new StringWriter();
+    private readonly ServerOptions options;
+    private readonly int port;
     private readonly string prefs = Path.GetTempFileName();
 
     public Session(bool online = true, ServerOptions options = null)
     {
         File.Delete(prefs);
-        if (online)
-        {
-            var probe = new TcpListener(IPAddress.Loopback, 0);
-            probe.Start();
-            int port = ((IPEndPoint)probe.LocalEndpoint).Port;
-            probe.Stop();
-            Server = GameServer.Server.Start(port, options);
-            Url = "http://127.0.0.1:" + port;
-        }
+        if (!online) return;
+        var probe = new TcpListener(IPAddress.Loopback, 0);
+        probe.Start();
+        port = ((IPEndPoint)probe.LocalEndpoint).Port;
+        probe.Stop();
+        Url = "http://127.0.0.1:" + port;
+        this.options = options ?? new ServerOptions();
+        this.options.Log = TextWriter.Synchronized(ServerLog);
+        Server = GameServer.Server.Start(port, this.options);
+    }
+
+    public void StopServer() => Server.Dispose();
+
+    public void StartServer() => Server = GameServer.Server.Start(port, options);
+
+    public int Requests(string path) => ServerLog.ToString().Split('\n').Count(l => l.StartsWith(path + " "));
+
+    /// <summary>Starts the game online and logs in; the first run's guide is paged through.</summary>
+    public Session Login(string device = "phone-1")
+    {
+        Start(device).Do("wait 1");
+        if (NewPlayerRule.instance.gameObject.activeSelf)
+            for (int i = 0; i < 5; i++) Do("click NewPlayerRule.ChangePic");
+        return this;
+    }
+
+    /// <summary>A request signed by the game's own HttpUtil, as the client sends it; the answer's text.</summary>
+    public string Post(string path, params string[] keyValues)
+    {
+        var map = new Dictionary<string, string>();
+        for (int i = 0; i < keyValues.Length; i += 2) map.Add(keyValues[i], keyValues[i + 1]);
+        return HttpUtil.Post(path, map).text;
     }
 
     /// <summary>Starts (or restarts, as a new app process on the same phone) the game at Home.</summary>
@@ -52,7 +79,13 @@ public sealed class Session : IDisposable
         return Output.Skip(from).ToList();
     }
 
-    public string Text(string path) => Screen().FirstOrDefault(l => l.StartsWith(path + ": "))?.Substring(path.Length + 2);
+    /// <summary>A text of the language in use as the screen shows it.</summary>
+    public static string Lang(string key) => LangUtil.GetValue(key).Replace("\n", " / ");
+
+    public string Text(string path) => Texts(path).FirstOrDefault();
+
+    /// <summary>Every shown text at that path (list rows share one).</summary>
+    public List<string> Texts(string path) => Screen().Where(l => l.StartsWith(path + ": ")).Select(l => l.Substring(path.Length + 2)).ToList();
 
     public T Get<T>(int index = 1) where T : Component => (T)Game.Find(typeof(T).Name + "#" + index);
 

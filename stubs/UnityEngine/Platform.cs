@@ -72,7 +72,31 @@ namespace UnityEngine
 
     public static class JsonUtility
     {
-        public static T FromJson<T>(string json) => JsonMapper.ToObject<T>(json);
+        /// <summary>As Unity's, a null leaves the field at its default (LitJson alone refuses null for a number).</summary>
+        public static T FromJson<T>(string json)
+        {
+            JsonData data = JsonMapper.ToObject(json);
+            DropNulls(data);
+            return JsonMapper.ToObject<T>(data.ToJson());
+        }
+
+        private static void DropNulls(JsonData data)
+        {
+            if (data == null) return;
+            if (data.IsObject)
+            {
+                foreach (string key in data.Keys.ToList())
+                {
+                    if (data[key] == null) ((System.Collections.IDictionary)data).Remove(key);
+                    else DropNulls(data[key]);
+                }
+            }
+            else if (data.IsArray)
+            {
+                for (int i = 0; i < data.Count; i++) DropNulls(data[i]);
+            }
+        }
+
         public static string ToJson(object obj) => JsonMapper.ToJson(obj);
     }
 
