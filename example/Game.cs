@@ -115,12 +115,11 @@ namespace Host
 
         private static PointerEventData At(Vector2 point) => new PointerEventData { position = point };
 
-        /// <summary>Finger down at the first point, moved to the second over 0.2 s and held there 0.4 s, then up.</summary>
+        /// <summary>Finger down at the first point and moving at once, to the second over 0.2 s; held there 0.4 s, then up.</summary>
         public static void Drag(string target, Vector2 from, Vector2 to)
         {
             Component c = Find(target);
             (c as IPointerDownHandler)?.OnPointerDown(At(from));
-            Engine.Step();
             for (int i = 1; i <= 30; i++)
             {
                 (c as IDragHandler)?.OnDrag(At(Vector3.Lerp(from, to, i / 10f)));

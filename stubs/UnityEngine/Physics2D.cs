@@ -14,13 +14,16 @@ namespace UnityEngine
         /// <summary>The shape's half size before the object's scale.</summary>
         internal abstract Vector2 Extents { get; }
 
-        /// <summary>World bounds, ignoring rotation.</summary>
+        /// <summary>World bounds: the box around the shape turned by the object's rotation in the plane.</summary>
         internal void Bounds(out float minX, out float minY, out float maxX, out float maxY)
         {
             Vector3 s = transform.lossyScale;
             Vector3 c = transform.position + new Vector3(offset.x * s.x, offset.y * s.y, 0);
             Vector2 e = Extents;
-            float ex = Math.Abs(e.x * s.x), ey = Math.Abs(e.y * s.y);
+            double turn = transform.rotation.eulerAngles.z * Math.PI / 180;
+            float cos = (float)Math.Abs(Math.Cos(turn)), sin = (float)Math.Abs(Math.Sin(turn));
+            float x = Math.Abs(e.x * s.x), y = Math.Abs(e.y * s.y);
+            float ex = cos * x + sin * y, ey = sin * x + cos * y;
             minX = c.x - ex; maxX = c.x + ex; minY = c.y - ey; maxY = c.y + ey;
         }
     }
