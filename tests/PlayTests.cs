@@ -18,16 +18,23 @@ public class PlayTests
 
     public static IEnumerable<BaseBird> Birds() => Engine.Objects.Select(o => o.GetComponent<BaseBird>()).Where(b => b != null && b.gameObject.activeInHierarchy && !b.isDead);
 
-    /// <summary>The player shoots on the fixed pad, and the bird is put in the arrow's way.</summary>
-    public static void Hit(Session s, BaseBird bird)
+    /// <summary>The player shoots on the fixed pad; after the given time, each bird in turn is put in the arrow's way.</summary>
+    public static void Hit(Session s, BaseBird bird, float after = 0) => Hit(s, after, bird);
+
+    public static void Hit(Session s, float after, params BaseBird[] birds)
     {
         s.Do("drag OnShootStayPressed 0 0 30 60");
         ArrowShoot arrow = Engine.Objects.Select(o => o.GetComponent<ArrowShoot>())
             .Where(a => a != null && a.gameObject.activeSelf && a.peopleAction.isMe)
             .OrderBy(a => Vector3.Distance(a.transform.position, Player().transform.position)).First();
-        Vector3 from = arrow.transform.position;
-        s.Do("wait 0.02");
-        bird.transform.position = arrow.transform.position * 2 - from;
+        s.Do("wait " + after);
+        foreach (BaseBird bird in birds)
+        {
+            Vector3 from = arrow.transform.position;
+            s.Do("wait 0.02");
+            bird.transform.position = arrow.transform.position * 2 - from;
+            s.Do("wait 0.02");
+        }
         s.Do("wait 0.6");
     }
 
