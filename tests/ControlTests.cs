@@ -32,7 +32,10 @@ public class ControlTests
         Assert.Equal(arrows.paths[0].position, arrows.lineRender.GetPosition(0));
         Assert.Equal(6 * 30 / Mathf.Sqrt(30 * 30 + 60 * 60), camera.position.x - player.transform.position.x, 0.3f);
         Vector3[] path = arrows.paths.Select(p => p.position).ToArray();
+        AudioSource drawSound = player.GetComponent<AudioSource>();
+        Assert.True(drawSound.isPlaying);
         pad.OnPointerUp(At(30, 60));
+        Assert.False(drawSound.isPlaying);
         ArrowShoot arrow = Engine.Objects.Select(o => o.GetComponent<ArrowShoot>()).Single(a => a != null && a.gameObject.activeSelf && a.peopleAction == player);
         foreach (Vector3 marker in path.Take(10))
         {
