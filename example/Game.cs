@@ -48,8 +48,8 @@ namespace Host
             GameParam.gamePlayNum = 0;
             GameParam.paimingHeaders = new Dictionary<long, Sprite>();
             GameParam.gameModel = default;
-            Scenes.Register();
-            Engine.LoadScene(global::Scenes.Home);
+            SceneSetup.Register();
+            Engine.LoadScene(Scenes.Home);
         }
 
         /// <summary>Carries out one command line; false on quit.</summary>

@@ -53,7 +53,7 @@ namespace Host
             bird.footPoint = Obj("foot", root.transform).At(0, -0.5f).transform;
             bird.idleDanger = Obj("idleDanger", root.transform, false);
             bird.idleDanger.tag = Tags.DangerZone;
-            Scenes.Trigger(bird.idleDanger, 4, 4);
+            SceneSetup.Trigger(bird.idleDanger, 4, 4);
             bird.normalEyes = Add<SpriteRenderer>("eyes", root.transform).gameObject;
             bird.dangerEyes = Add<SpriteRenderer>("dangerEyes", root.transform, false).gameObject;
             bird.dangerSpriteEyes = new[] { bird.dangerEyes.GetComponent<SpriteRenderer>() };
@@ -104,7 +104,7 @@ namespace Host
             root.tag = Tags.Arrow;
             root.AddComponent<SpriteRenderer>();
             root.AddComponent<ArrowShoot>();
-            Scenes.Trigger(root, 1.2f, 0.4f);
+            SceneSetup.Trigger(root, 1.2f, 0.4f);
             return root;
         }
     }

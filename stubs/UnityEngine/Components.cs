@@ -28,14 +28,9 @@ namespace UnityEngine
     {
         public Color startColor = Color.white;
         public Color endColor = Color.white;
-        public int positionCount;
         private Vector3[] positions = new Vector3[0];
 
-        public void SetPositions(Vector3[] points)
-        {
-            positions = (Vector3[])points.Clone();
-            positionCount = positions.Length;
-        }
+        public void SetPositions(Vector3[] points) => positions = (Vector3[])points.Clone();
 
         public Vector3 GetPosition(int index) => positions[index];
     }

@@ -185,7 +185,7 @@ namespace UnityEngine
             Call(mb, "Awake");
         }
 
-        internal static void DestroyTree(GameObject go)
+        private static void Destroy(GameObject go)
         {
             foreach (Transform t in go.transform.SelfAndDescendants().ToList())
             {
@@ -194,16 +194,6 @@ namespace UnityEngine
                 objects.Remove(t.gameObject);
             }
             go.transform.parentTransform?.children.Remove(go.transform);
-            behaviours.RemoveAll(b => b.destroyed);
-            routines.RemoveAll(r => r.owner.destroyed);
-        }
-
-        private static void Destroy(GameObject go) => DestroyTree(go);
-
-        internal static void DestroyComponent(Component c)
-        {
-            c.destroyed = true;
-            c.gameObject.components.Remove(c);
             behaviours.RemoveAll(b => b.destroyed);
             routines.RemoveAll(r => r.owner.destroyed);
         }
@@ -269,8 +259,6 @@ namespace UnityEngine
             MoveOn(r);
             return r.handle;
         }
-
-        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
 
         private static void MoveOn(Routine r)
         {
@@ -338,11 +326,5 @@ namespace UnityEngine
         public static float deltaTime => Engine.FixedStep * timeScale;
         public static float fixedDeltaTime => Engine.FixedStep;
         public static float time => (float)Engine.now;
-    }
-
-    public static class Debug
-    {
-        public static void Log(object message) => Engine.Log(message + string.Empty);
-        public static void LogError(object message) => Engine.Error(message + string.Empty);
     }
 }

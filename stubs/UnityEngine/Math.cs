@@ -129,8 +129,6 @@ namespace UnityEngine
         public static float Sin(float f) => (float)Math.Sin(f);
         public static float Cos(float f) => (float)Math.Cos(f);
         public static float Atan2(float y, float x) => (float)Math.Atan2(y, x);
-        public static float Min(float a, float b) => Math.Min(a, b);
-        public static float Max(float a, float b) => Math.Max(a, b);
         public static float Clamp(float v, float min, float max) => v < min ? min : v > max ? max : v;
         public static float Clamp01(float v) => Clamp(v, 0, 1);
         public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
@@ -152,7 +150,5 @@ namespace UnityEngine
 
         /// <summary>A float from min to max, both included.</summary>
         public static float Range(float min, float max) => min + (float)random.NextDouble() * (max - min);
-
-        public static float value => (float)random.NextDouble();
     }
 }

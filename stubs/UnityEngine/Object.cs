@@ -45,12 +45,6 @@ namespace UnityEngine
             GameObject go = target as GameObject ?? (target as Component)?.gameObject;
             if (go != null) go.transform.root.gameObject.keptOnLoad = true;
         }
-
-        public static void Destroy(Object obj)
-        {
-            if (obj is GameObject go) Engine.DestroyTree(go);
-            else if (obj is Component c) Engine.DestroyComponent(c);
-        }
     }
 
     public class GameObject : Object
@@ -60,7 +54,6 @@ namespace UnityEngine
         [NonSerialized] internal bool keptOnLoad;
         [NonSerialized] internal int order;
         public string tag = "Untagged";
-        public int layer;
         private bool active = true;
         [NonSerialized] private Transform trans;
 
@@ -173,7 +166,6 @@ namespace UnityEngine
     public class Behaviour : Component
     {
         public bool enabled = true;
-        public bool isActiveAndEnabled => enabled && gameObject.activeInHierarchy;
     }
 
     public class MonoBehaviour : Behaviour
@@ -182,13 +174,9 @@ namespace UnityEngine
         [NonSerialized] internal bool started;
 
         public Coroutine StartCoroutine(IEnumerator routine) => Engine.StartCoroutine(this, routine);
-
-        public void StopAllCoroutines() => Engine.StopCoroutines(this);
-
-        public static void print(object message) => Debug.Log(message);
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         private Vector3 localPos;
         private Quaternion localRot = Quaternion.identity;
@@ -237,8 +225,6 @@ namespace UnityEngine
 
         public int childCount => children.Count;
 
-        public Transform GetChild(int index) => children[index];
-
         public void SetParent(Transform p) => SetParent(p, true);
 
         public void SetParent(Transform p, bool worldPositionStays)
@@ -261,10 +247,6 @@ namespace UnityEngine
             if (!wasActive && nowActive) Engine.Activated(gameObject);
             else if (wasActive && !nowActive) Engine.Deactivated(gameObject);
         }
-
-        public Transform Find(string n) => children.FirstOrDefault(c => c.gameObject.name == n);
-
-        public IEnumerator GetEnumerator() => children.ToList().GetEnumerator();
 
         internal IEnumerable<Transform> SelfAndDescendants()
         {
@@ -320,7 +302,7 @@ namespace UnityEngine
 
         private static GameObject CopyTree(GameObject source, Transform parent, Dictionary<Object, Object> map)
         {
-            GameObject go = new GameObject(source.name) { tag = source.tag, layer = source.layer };
+            GameObject go = new GameObject(source.name) { tag = source.tag };
             go.SetActiveSilently(source.activeSelf);
             if (source.transform is RectTransform) go.ReplaceTransform(new RectTransform());
             go.transform.CopyFrom(source.transform);

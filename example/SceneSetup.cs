@@ -11,13 +11,13 @@ namespace Host
     /// prefab files would hold them: the components the scripts reach, the fields they read, tags,
     /// colliders and array lengths. Art is a blank placeholder Sprite.
     /// </summary>
-    public static class Scenes
+    public static class SceneSetup
     {
         public static void Register()
         {
-            Engine.RegisterScene(global::Scenes.Home, Home);
-            Engine.RegisterScene(global::Scenes.Loading, Loading);
-            Engine.RegisterScene(global::Scenes.GamePlay, GamePlay);
+            Engine.RegisterScene(Scenes.Home, Home);
+            Engine.RegisterScene(Scenes.Loading, Loading);
+            Engine.RegisterScene(Scenes.GamePlay, GamePlay);
             Engine.Build(Prefabs.Register);
         }
 
