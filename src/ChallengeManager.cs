@@ -296,12 +296,14 @@ public class ChallengeManager : MonoBehaviour {
 		}
 		buying = false;
 		stopObj.SetActive(false);
+		GameManager.instance.SetGameOver(true);
 		resultObj.SetActive(true);
 		resultTitle.text = LangUtil.GetValue(LangKey.ChallFail);
 		resultMsg.text = LangUtil.GetValue(LangKey.ChallFailMsg);
 	}
 
 	private void Success() {
+		GameManager.instance.SetGameOver(true);
 		resultObj.SetActive(true);
 		resultTitle.text = LangUtil.GetValue(LangKey.ChallSuccess);
 		if (GameParam.isWorkOff) {

@@ -113,9 +113,10 @@ public class ChallengeTests
         s.Do("click GameUIManager.BackToHome", "wait 5", "click GameManager.Pause");
         Assert.Equal(Scenes.GamePlay, Engine.ActiveScene);
         Assert.Equal(1, Time.timeScale);
-        s.Do("click ChallengeManager.GiveUp");
+        s.Do("click ChallengeManager.GiveUp", "click GameManager.Pause");
         Assert.Equal(Session.Lang(LangKey.ChallFail), s.Text("ChallengeManager/result/title"));
         Assert.False(ChallengeManager.instance.buying);
+        Assert.Equal(1, Time.timeScale);
         s.Do("click GameUIManager.BackToHome", "wait 5");
         Assert.Equal(Scenes.Home, Engine.ActiveScene);
         Assert.Equal(0, PrefsUtil.GetWorkOffLevel());
