@@ -16,7 +16,6 @@ namespace Host
         private static readonly Type[] parts =
         {
             typeof(Text), typeof(Image), typeof(CircleImage), typeof(InputField), typeof(SpriteRenderer),
-            typeof(TextMesh), typeof(LineRenderer), typeof(ScrollRect), typeof(GridLayoutGroup),
         };
 
         public static GameObject Obj(string name, Transform parent = null, bool active = true)
@@ -67,7 +66,7 @@ namespace Host
         /// <summary>
         /// Gives each empty public field of the component a new child object under the component's own
         /// (or under the given parent): a panel for a GameObject, the component for a Text, Image and
-        /// such, a hidden popup for a Sending or VideoMsg. Arrays get the given lengths, others none.
+        /// such, a hidden popup for a VideoMsg. Arrays get the given lengths, others none.
         /// </summary>
         public static T Fill<T>(T c, Transform under = null, params (string field, int length)[] arrays) where T : Component
             => Fill(c, string.Empty, under, arrays);
@@ -110,9 +109,7 @@ namespace Host
                 return popup;
             }
             if (!parts.Contains(type)) return null;
-            Component made = Obj(name, parent).AddComponent(type);
-            if (made is TextMesh) made.gameObject.AddComponent<MeshRenderer>();
-            return made;
+            return Obj(name, parent).AddComponent(type);
         }
     }
 }
