@@ -389,7 +389,7 @@ namespace Host
             ui.addGoldObj = Obj("gained", r, false);
             ui.addLevelNum = Label(ui.addGoldObj.transform, "level");
             ui.addGoldNum = Label(ui.addGoldObj.transform, "gold");
-            ui.workOffHideObjs = new[] { ui.addGameObj1, phoenix };
+            ui.workOffHideObjs = new[] { ui.addGameObj1, phoenix, ui.tishi.gameObject };
             ui.resendBtn = Panel("resendBtn", r, false);
             ui.sureBtn = Panel("sureBtn", r, false);
             ui.videoBtn = Obj("videoBtn", r, false);

@@ -74,12 +74,14 @@ public class PlayTests
         {
             low.Do("wait 190");
             Assert.Equal(Session.Lang(LangKey.PlayResultNotGood), low.Text("GameUI/result/workOffTip"));
+            Assert.Null(low.Text("GameUI/result/tip"));
             Assert.Equal(0, low.Requests("/game/sendGameResult.do"));
         }
         using (var offline = Play("LimitTime", online: false))
         {
             offline.Do("wait 190");
             Assert.Equal(Session.Lang(LangKey.PlayYouPlayInWorkOffModel), offline.Text("GameUI/result/workOffTip"));
+            Assert.Null(offline.Text("GameUI/result/tip"));
         }
         using var s = Play("LimitTime");
         while (Player().myScore < 50) Hit(s, Birds().First());

@@ -62,12 +62,15 @@ public class RoundTests
         }
     }
 
-    [Fact]
-    public void J23_TheWeatherFollowsTheHour()
+    [Theory]
+    [InlineData(12)]
+    [InlineData(0)]
+    public void J23_TheWeatherFollowsTheHour(int hour)
     {
-        bool night = DateTime.Now.Hour < 5 || DateTime.Now.Hour > 17;
+        bool night = hour == 0;
         var seen = new HashSet<string>();
         using var s = new Session(online: false);
+        Session.SetHour(hour);
         for (int seed = 1; seed <= 8; seed++)
         {
             s.Start(seed: seed).Do("wait 1", "click HomeManager.GoWorkOff", "click HomeManager.GoToLimitTimeModel", "wait 7");
@@ -75,10 +78,10 @@ public class RoundTests
             bool dark = weather.nightObjs.All(o => o.activeSelf);
             bool sun = weather.sun.gameObject.activeSelf;
             Assert.Equal(night || !sun, dark);
-            if (night) Assert.Equal(0.85f, weather.sun.color.r);
+            Assert.Equal(night ? 0.85f : 1f, weather.sun.color.r);
             if (weather.rain.activeSelf) Assert.False(sun);
             seen.Add(sun ? "sun" : weather.rain.activeSelf ? "rain" : "cloud");
         }
-        Assert.True(night || seen.Contains("sun") && seen.Count > 1, string.Join(",", seen));
+        Assert.True(seen.Contains("sun") && seen.Count > 1 && seen.Contains("cloud") != night, string.Join(",", seen));
     }
 }

@@ -23,6 +23,7 @@ public sealed class Session : IDisposable
 
     public Session(bool online = true, ServerOptions options = null)
     {
+        SetHour(12);
         File.Delete(prefs);
         if (!online) return;
         var probe = new TcpListener(IPAddress.Loopback, 0);
@@ -33,6 +34,18 @@ public sealed class Session : IDisposable
         this.options = options ?? new ServerOptions();
         this.options.Log = TextWriter.Synchronized(ServerLog);
         Server = GameServer.Server.Start(port, this.options);
+    }
+
+    /// <summary>
+    /// Sets the local hour that the game's clock reads (through TZ), whatever the hour of the run:
+    /// the weather, and with it every later draw of a seeded run, follows it. Sessions start at noon.
+    /// </summary>
+    public static void SetHour(int hour)
+    {
+        int offset = ((hour - DateTime.UtcNow.Hour) % 24 + 36) % 24 - 12;
+        Environment.SetEnvironmentVariable("TZ", "Etc/GMT" + (offset > 0 ? "-" : "+") + Math.Abs(offset));
+        TimeZoneInfo.ClearCachedData();
+        Assert.Equal(TimeSpan.FromHours(offset), TimeZoneInfo.Local.BaseUtcOffset);
     }
 
     public void StopServer() => Server.Dispose();
