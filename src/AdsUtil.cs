@@ -7,7 +7,7 @@ public class AdsUtil
     {
         string value = string.Empty;
         // The lookup's result is ignored; the out value is returned either way.
-        AdsValue.AndroidMap.TryGetValue(key, out value); 
+        (DeviceType.IOS.Equals(CommUtil.GetDeviceType()) ? AdsValue.IosMap : AdsValue.AndroidMap).TryGetValue(key, out value);
 
         return value;
     }

@@ -141,7 +141,10 @@ public class ArrowManager : MonoBehaviour
             peopleAction.SetRotation(xPower, yPower);
             DrawThink(peopleAction.arrowTop.position, xPower, yPower, 0);
         } else {
+            // The charge built up so far is kept for the release.
+            float charge = power;
             CleanPath();
+            power = charge;
         }
 	}
 

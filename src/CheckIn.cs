@@ -103,8 +103,7 @@ public class CheckIn : HomeApi
 
         if (postData.error != null)
         {
-            sending.ShowResult(LangUtil.GetValue(LangKey.IsSendDataFailed));
-            
+            resultmsg = LangUtil.GetValue(LangKey.IsSendDataFailed);
         }
         else
         {
@@ -131,9 +130,13 @@ public class CheckIn : HomeApi
                 GameParam.userInfo.canCheck = false;
                 GameParam.userInfo.checkDay++;
             }
+            else
+            {
+                resultmsg = LangUtil.GetValue(LangKey.IsSendDataFailed);
+            }
         }
-        // On a failure this shows an empty result and the button stays hidden until the window is
-        // opened again.
+        // On a failure this shows the failure message, and the button stays hidden until the window
+        // is opened again.
         sending.ShowResult(resultmsg);
         hasOpen = false;
         // Closes the window after every attempt, whether it succeeded or failed.

@@ -17,13 +17,12 @@ public class CommUtil:MonoBehaviour {
 	{
 		if (pos != 0)
 		{
-			// The mask clears bit 31 and every bit above it, not just the sign bit. After the
-			// first shift only the low 31 bits survive, so positions above 31 always read false.
-			long mask = int.MaxValue; //值为0x7FFF FFFF(Int32.MaxValue)
+			// The mask clears only the sign bit, so every position up to 63 can be read.
+			long mask = long.MaxValue; //值为0x7FFF FFFF FFFF FFFF(Int64.MaxValue)
 			// The first shift is done by hand, so a negative source cannot carry sign bits into
 			// the remaining shifts.
 			value >>= 1; //让第一个数值右移动1位
-			value &= mask; //与0x7FFF FFFF进行与运算，将高位的1即符号位去掉
+			value &= mask; //与0x7FFF FFFF FFFF FFFF进行与运算，将高位的1即符号位去掉
 			value >>= (pos - 1); //再继续完成右移
 		}
 		return value;

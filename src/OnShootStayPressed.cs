@@ -239,7 +239,7 @@ public class OnShootStayPressed : MonoBehaviour  , IPointerDownHandler, IPointer
                     this.lastPressPointer = localPointerPosition;
                 }
                 // Release repeats the 10-degree test with the final pointer position. Releasing
-                // flat or on the centre fires nothing.
+                // flat or on the centre fires nothing and centres the camera.
                 if (this.lastPressPointer != this.centerPressPointer)
                 {
                     var resAngle360 = Angle360(new Vector3(this.lastPressPointer.x - this.centerPressPointer.x, this.lastPressPointer.y - this.centerPressPointer.y, 0));
@@ -254,7 +254,12 @@ public class OnShootStayPressed : MonoBehaviour  , IPointerDownHandler, IPointer
                         StartCoroutine(this.Reset());
                     }
                 }
-            
+                // A release that fires nothing undoes the aim, as a flat drag does.
+                if (this.frozenTime <= 0)
+                {
+                    this.cameraMove.SetOffset(0, 0);
+                    GameUIManager.instance.needHidden = false;
+                }
 
         }
         else {

@@ -144,6 +144,8 @@ public class Paiming : HomeApi
 
     public override void CloseWindow()
     {
+        // Closing stops a fetch on its way, so the boards can be chosen again.
+        this.canChangeModel = true;
         gameObject.SetActive(false);
     }
 
@@ -199,6 +201,8 @@ public class Paiming : HomeApi
     /// <returns></returns>
     private IEnumerator GetPaiming()
     {
+        // No other board can be chosen until this reply is stored under the one it was asked for.
+        this.canChangeModel = false;
         WWWForm form = new WWWForm();
         Dictionary<string, string> postMap = new Dictionary<string, string>();
         postMap.Add("gameType", gameModel.ToString());

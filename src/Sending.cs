@@ -3,7 +3,8 @@ using System.Collections;
 using UnityEngine.UI;
 
 /// <summary>
-/// Status popup. ShowSending stays open, and ShowResult closes itself after 2 seconds.
+/// Status popup. ShowSending stays open, and ShowResult closes itself after 2 seconds; a new
+/// status drops the close of the one before.
 /// </summary>
 public class Sending : MonoBehaviour
 {
@@ -11,6 +12,7 @@ public class Sending : MonoBehaviour
     public Text tip;
     public void ShowSending(string msg)
     {
+        StopAllCoroutines();
         gameObject.SetActive(true);
         sendingIcon.SetActive(true);
         this.tip.text=msg;
@@ -21,6 +23,7 @@ public class Sending : MonoBehaviour
         this.tip.text = msg;
         // Activated before StartCoroutine, because coroutines cannot start on an inactive object.
         gameObject.SetActive(true);
+        StopAllCoroutines();
         StartCoroutine(CloseTip());
     }
 

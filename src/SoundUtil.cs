@@ -18,13 +18,13 @@ public class SoundUtil : MonoBehaviour
         {
             return;
         }
+        // Calling Play on a source that is already playing restarts it from the beginning, so
+        // music that is playing carries on untouched.
         if (!audio.isPlaying)
         {
-            // Calling Play on a source that is already playing restarts it from the beginning.
-            // Each call therefore restarts the clip whether or not it was playing.
             audio.Stop();
+            audio.Play();
         }
-        audio.Play();
     }
 
     /// <summary>
@@ -58,10 +58,11 @@ public class SoundUtil : MonoBehaviour
         {
             return;
         }
-        // While the listener is paused, Stop does nothing either. A sound that is playing keeps
-        // its state and carries on once the pause is lifted.
+        // While the listener is paused, the sound is stopped all the same, so it stays silent once
+        // the pause is lifted.
         if (AudioListener.pause)
         {
+            audio.Stop();
             return;
         }
         if (audio.isPlaying)

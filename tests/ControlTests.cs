@@ -62,6 +62,16 @@ public class ControlTests
         s.Do("drag OnShootPressed 0 0 40 -30");
         Assert.True(player.transform.position.x > x + 1);
         Assert.Equal(0, player.GetState());
+        // Drawn up, then flat at the release: the arrow flies with the charge.
+        var free = s.Get<OnShootPressed>();
+        float from = player.arrowTop.position.x;
+        free.OnPointerDown(At(0, 0));
+        free.OnDrag(At(20, 50));
+        free.OnDrag(At(50, 2));
+        free.OnPointerUp(At(50, 2));
+        s.Do("wait 0.2");
+        ArrowShoot flat = Engine.Objects.Select(o => o.GetComponent<ArrowShoot>()).Single(a => a != null && a.gameObject.activeSelf && a.peopleAction == player);
+        Assert.True(flat.transform.position.x > from + 2, from + " " + flat.transform.position);
         s.Do("drag OnShootPressed 0 0 20 50");
         Assert.Contains(Engine.Objects, o => o.GetComponent<ArrowShoot>() is ArrowShoot a && a.gameObject.activeSelf && a.peopleAction == player);
 

@@ -110,6 +110,14 @@ public class HomeWindowTests
         Assert.False(GameParam.userInfo.canCheck);
         Assert.Equal(1, GameParam.userInfo.checkDay);
         Assert.Contains("\"code\":409", s.Post("/checkin/checkIn.do", "uid", GameParam.userInfo.userId + ""));
+
+        // Checked in elsewhere since the login, or no connection: the failure is shown.
+        s.Login("phone-2").Post("/checkin/checkIn.do", "uid", GameParam.userInfo.userId + "");
+        s.Do("click CheckIn.OpenCheckIn", "click CheckIn.ClickCheckIn", "wait 0.5");
+        Assert.Equal(Session.Lang(LangKey.IsSendDataFailed), s.Text("Sending/tip"));
+        s.Login("phone-3").StopServer();
+        s.Do("click CheckIn.OpenCheckIn", "click CheckIn.ClickCheckIn", "wait 0.5");
+        Assert.Equal(Session.Lang(LangKey.IsSendDataFailed), s.Text("Sending/tip"));
     }
 
     [Fact]
@@ -157,7 +165,8 @@ public class HomeWindowTests
         Result(s, "LimitTime", 300);
         s.Login("phone-1");
         Result(s, "LimitFast", 125);
-        s.Login("phone-1").Do("click Paiming.OpenPaiming Zong", "wait 0.5");
+        // Another board chosen while the list is on its way is not taken.
+        s.Login("phone-1").Do("click Paiming.OpenPaiming Zong", "click Paiming.SelectGameModel LimitTime", "wait 0.5");
         Assert.Equal(new[] { "2'5\"", "3'20\"" }, s.Texts("Paiming/zongFast/list/grid/row(Clone)/score"));
         Assert.Equal(GameParam.userInfo.nickname, s.Text("Paiming/zongFast/list/grid/row(Clone)/name"));
         Assert.Equal(new Color(0, 0.75f, 0, 1), Paiming.instance.zongFastAchieveManage.group.GetComponentsInChildren<PaimingNeirong>()[0].GetComponent<Image>().color);
@@ -166,7 +175,9 @@ public class HomeWindowTests
         Assert.Equal(new[] { "300" }, s.Texts("Paiming/zongTime/list/grid/row(Clone)/score"));
         s.Do("click Paiming.SelectGameModel LimitArrow", "wait 0.5");
         Assert.Equal(Session.Lang(LangKey.NoData), s.Text("Paiming/zongArrow/loading/Text"));
-        s.Do("click BackGroundFront.HideBackGround", "click Paiming.OpenPaiming Zhou", "wait 0.5");
+        // Closed while a list is on its way, then opened again.
+        s.Do("click BackGroundFront.HideBackGround", "click Paiming.OpenPaiming Zhou", "click BackGroundFront.HideBackGround",
+            "click Paiming.OpenPaiming Zhou", "wait 0.5");
         Assert.Equal(Session.Lang(LangKey.WeekRanking), s.Text("Paiming/title"));
         Assert.Equal(2, s.Texts("Paiming/zhouFast/list/grid/row(Clone)/score").Count);
     }

@@ -37,6 +37,10 @@ public class RoundTests
         Constants.GamePlayTotalTime = 30;
         try
         {
+            // An iPhone takes the iOS ad unit ids.
+            Application.platform = RuntimePlatform.IPhonePlayer;
+            Assert.Equal(AdsValue.IosMap[AdsKey.Banner], AdsUtil.GetValue(AdsKey.Banner));
+            Application.platform = RuntimePlatform.Android;
             using var s = PlayTests.Play("LimitTime");
             Assert.Equal(new[] { "smart bottom", "400x200 middle", "smart top", "smart bottom" },
                 s.Output.Where(l => l.StartsWith("[admob] banner")).Select(l => l.Substring("[admob] banner defaultBanner ".Length)));
@@ -58,6 +62,7 @@ public class RoundTests
         }
         finally
         {
+            Application.platform = RuntimePlatform.Android;
             Constants.GamePlayTotalTime = total;
         }
     }

@@ -260,6 +260,8 @@ namespace UnityEngine
             return r.handle;
         }
 
+        internal static void StopCoroutines(MonoBehaviour owner) => routines.RemoveAll(r => r.owner == owner);
+
         private static void MoveOn(Routine r)
         {
             bool more;
