@@ -37,10 +37,6 @@ public class RoundTests
         Constants.GamePlayTotalTime = 30;
         try
         {
-            // An iPhone takes the iOS ad unit ids.
-            Application.platform = RuntimePlatform.IPhonePlayer;
-            Assert.Equal(AdsValue.IosMap[AdsKey.Banner], AdsUtil.GetValue(AdsKey.Banner));
-            Application.platform = RuntimePlatform.Android;
             using var s = PlayTests.Play("LimitTime");
             Assert.Equal(new[] { "smart bottom", "400x200 middle", "smart top", "smart bottom" },
                 s.Output.Where(l => l.StartsWith("[admob] banner")).Select(l => l.Substring("[admob] banner defaultBanner ".Length)));
@@ -59,6 +55,10 @@ public class RoundTests
             s.Do("click GameUIManager.Retry", "wait 55", "click GameUIManager.Retry", "wait 55");
             Assert.Equal(3, GameParam.gamePlayNum);
             Assert.Single(s.Output, "[admob] interstitial shown");
+
+            // An iPhone takes the iOS ad unit ids.
+            Application.platform = RuntimePlatform.IPhonePlayer;
+            Assert.Equal(AdsValue.IosMap[AdsKey.Banner], AdsUtil.GetValue(AdsKey.Banner));
         }
         finally
         {
