@@ -252,12 +252,12 @@ public class ArrowManager : MonoBehaviour
 	//设置箭种类
 	public void SetArrowType(long id, bool isAI)
 	{
-		string arrowID = CommUtil.GetArrowType(id);
+		string arrowPreName = CommUtil.GetArrowType(id);
 		// Every call builds a fresh pool of five inactive arrows of the chosen type.
 		arrows = new GameObject[5];
 		for (int i = 0; i < 5; i++) 
 		{
-			GameObject go = PrefabUtil.ProducePrefab(arrowID);
+			GameObject go = PrefabUtil.ProducePrefab(arrowPreName);
 			go.transform.parent = transform;
 			go.GetComponent<ArrowShoot>().SetIsAI(isAI);
 			go.GetComponent<ArrowShoot>().peopleAction = peopleAction;

@@ -337,10 +337,10 @@ public class ChapUtil{
 		}
 		info.ifShowBoard = ifShowBoard;
 		bool ifShowScore = false;
-		foreach (ChapTask task2 in info.chapTaskList) {
+		foreach (ChapTask task in info.chapTaskList) {
 			// The score display is on for either a ranking goal or a score goal. This loop does
 			// not break, but one match already settles the result.
-			if(ChapTaskType.ShootGroupOrder.Equals(task2.chapTaskType) || ChapTaskType.ShootGetScore.Equals(task2.chapTaskType)){
+			if(ChapTaskType.ShootGroupOrder.Equals(task.chapTaskType) || ChapTaskType.ShootGetScore.Equals(task.chapTaskType)){
 				ifShowScore = true;
 			}
 		}
@@ -348,16 +348,16 @@ public class ChapUtil{
 		// Stages end early by default. Only a group-ranking goal turns this off, presumably
 		// because ranking depends on the whole match.
 		bool ifSoonEnd = true;
-		foreach (ChapTask task3 in info.chapTaskList) {
-			if(ChapTaskType.ShootGroupOrder.Equals(task3.chapTaskType)){
+		foreach (ChapTask task in info.chapTaskList) {
+			if(ChapTaskType.ShootGroupOrder.Equals(task.chapTaskType)){
 				ifSoonEnd = false;
 				break;
 			}
 		}
 		info.ifSoonEnd = ifSoonEnd;
 		// Each task gets its starting progress and comparison direction from its type.
-		foreach (ChapTask task4 in info.chapTaskList) {
-			CheckTaskInEnd(task4);
+		foreach (ChapTask task in info.chapTaskList) {
+			CheckTaskInEnd(task);
 		}
 	}
 

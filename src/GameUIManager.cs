@@ -767,11 +767,11 @@ public class GameUIManager : MonoBehaviour
             Result<GameResult> result = JsonUtility.FromJson<Result<GameResult>>(postData.text);
             if(200==result.code){
                 gameResult = result.data;
-                float xx = 0f;
+                float defeatPercent = 0f;
                 if(gameResult.playerTotal == 0){
-                    xx = 100f;
+                    defeatPercent = 100f;
                 }else{
-                    xx = (gameResult.playerTotal - gameResult.playerCurrent)*100f/gameResult.playerTotal;
+                    defeatPercent = (gameResult.playerTotal - gameResult.playerCurrent)*100f/gameResult.playerTotal;
                 }
                 if(gameResult.playerCurrent == 0){
                     //构建公告
@@ -796,7 +796,7 @@ public class GameUIManager : MonoBehaviour
                         GameParam.userInfo.arrowScore = myresult;
                     }
                 }
-                tishi.text = string.Format(LangUtil.GetValue(LangKey.PlayDefineManyPlayer),string.Format("{0:f1}",xx));
+                tishi.text = string.Format(LangUtil.GetValue(LangKey.PlayDefineManyPlayer),string.Format("{0:f1}",defeatPercent));
                 this.addLevelNum.text = "+"+gameResult.getLevel;
                 this.addGoldNum.text = "+"+gameResult.getGold;
                 addGoldObj.SetActive(true);
@@ -815,16 +815,16 @@ public class GameUIManager : MonoBehaviour
 
     private string BuildNoticeMsg(string gameType,long gameScore){
         string lang = PrefsUtil.GetLanguage().ToString();
-        string skfs = string.Empty;//时间
+        string timeStr = string.Empty;//时间
         string msg = null;
         if("LimitFast".Equals(gameType)){
             long myminute = gameScore/60;
             long myseconds = gameScore%60;
-            skfs = myminute+"'"+myseconds+"\"";
+            timeStr = myminute+"'"+myseconds+"\"";
         }
         if("English".Equals(lang)){
             if("LimitFast".Equals(gameType)){
-                msg = "Congratulations to 『" + GameParam.userInfo.nickname + "』 who has got score "+ skfs +" broken the higherst record and becomes the legendary player  in the single mode";
+                msg = "Congratulations to 『" + GameParam.userInfo.nickname + "』 who has got score "+ timeStr +" broken the higherst record and becomes the legendary player  in the single mode";
             }else if("LimitTime".Equals(gameType)){
                 msg = "Congratulations to 『" + GameParam.userInfo.nickname + "』 who has got score "+ gameScore +" broken the higherst record and becomes the legendary player  in the time mode";
             }else if("LimitArrow".Equals(gameType)){
@@ -832,7 +832,7 @@ public class GameUIManager : MonoBehaviour
             }
         }else{
             if("LimitFast".Equals(gameType)){
-                msg = "恭喜 『" + GameParam.userInfo.nickname + "』 在竞速模式中获得 "+skfs+" 的成绩,打破了最高记录,成为传说中的射手";
+                msg = "恭喜 『" + GameParam.userInfo.nickname + "』 在竞速模式中获得 "+timeStr+" 的成绩,打破了最高记录,成为传说中的射手";
             }else if("LimitTime".Equals(gameType)){
                 msg = "恭喜 『" + GameParam.userInfo.nickname + "』 在限时模式中获得 "+gameScore+" 分的成绩,打破了最高记录,成为传说中的射手";
             }else if("LimitArrow".Equals(gameType)){

@@ -244,11 +244,11 @@ public class HomeManager : MonoBehaviour {
 			return;
 		}
 		myName.text = GameParam.userInfo.nickname;
-		DengjiEntity dengjiEntit = DengjiUtil.getDengji (GameParam.userInfo.levelScore);
-		myDengji.text = dengjiEntit.dengjiName;
-		myDengji.color = dengjiEntit.dengjiColor;
+		DengjiEntity dengjiEntity = DengjiUtil.getDengji (GameParam.userInfo.levelScore);
+		myDengji.text = dengjiEntity.dengjiName;
+		myDengji.color = dengjiEntity.dengjiColor;
 		for (int i = 0; i < dengjiSprites.Length; i++) {
-			dengjiSprites [i].sprite = dengjiEntit.dengjiIcon;
+			dengjiSprites [i].sprite = dengjiEntity.dengjiIcon;
 		}
 
 		// Overall rank is the smallest positive rank of the three modes, and 0 means unranked.

@@ -60,26 +60,26 @@ public class Honor : HomeApi
         // Each field holds how many medals of that kind were won; when the total is zero, the "no
         // medals" view is shown.
         int count = 0;
-        int jgxmonth1 = (int)GameParam.userInfo.honorMonth1;
-        int jgxmonth2 = (int)GameParam.userInfo.honorMonth2;
-        int jgxmonth3 = (int)GameParam.userInfo.honorMonth3;
+        int honorMonth1 = (int)GameParam.userInfo.honorMonth1;
+        int honorMonth2 = (int)GameParam.userInfo.honorMonth2;
+        int honorMonth3 = (int)GameParam.userInfo.honorMonth3;
 
-        int jgxseason1 = (int)GameParam.userInfo.honorSeason1;
-        int jgxseason2 = (int)GameParam.userInfo.honorSeason2;
-        int jgxseason3 = (int)GameParam.userInfo.honorSeason3;
+        int honorSeason1 = (int)GameParam.userInfo.honorSeason1;
+        int honorSeason2 = (int)GameParam.userInfo.honorSeason2;
+        int honorSeason3 = (int)GameParam.userInfo.honorSeason3;
 
-        int jgxyear1 = (int)GameParam.userInfo.honorYear1;
-        int jgxyear2 = (int)GameParam.userInfo.honorYear2;
-        int jgxyear3 = (int)GameParam.userInfo.honorYear3;
-        count += jgxmonth1;
-        count += jgxmonth2;
-        count += jgxmonth3;
-        count += jgxseason1;
-        count += jgxseason2;
-        count += jgxseason3;
-        count += jgxyear1;
-        count += jgxyear2;
-        count += jgxyear3;
+        int honorYear1 = (int)GameParam.userInfo.honorYear1;
+        int honorYear2 = (int)GameParam.userInfo.honorYear2;
+        int honorYear3 = (int)GameParam.userInfo.honorYear3;
+        count += honorMonth1;
+        count += honorMonth2;
+        count += honorMonth3;
+        count += honorSeason1;
+        count += honorSeason2;
+        count += honorSeason3;
+        count += honorYear1;
+        count += honorYear2;
+        count += honorYear3;
         if (count == 0)
         {
             noJz.SetActive(true);
@@ -88,15 +88,15 @@ public class Honor : HomeApi
         {
             // Order in the grid: in each group tier 3 comes first, and the groups go month,
             // season, year.
-            BatchData(jgxmonth3, "Dengji/honorMonth3");
-            BatchData(jgxmonth2, "Dengji/honorMonth2");
-            BatchData(jgxmonth1, "Dengji/honorMonth1");
-            BatchData(jgxseason3, "Dengji/honorSeason3");
-            BatchData(jgxseason2, "Dengji/honorSeason2");
-            BatchData(jgxseason1, "Dengji/honorSeason1");
-            BatchData(jgxyear3, "Dengji/honorYear3");
-            BatchData(jgxyear2, "Dengji/honorYear2");
-            BatchData(jgxyear1, "Dengji/honorYear1");
+            BatchData(honorMonth3, "Dengji/honorMonth3");
+            BatchData(honorMonth2, "Dengji/honorMonth2");
+            BatchData(honorMonth1, "Dengji/honorMonth1");
+            BatchData(honorSeason3, "Dengji/honorSeason3");
+            BatchData(honorSeason2, "Dengji/honorSeason2");
+            BatchData(honorSeason1, "Dengji/honorSeason1");
+            BatchData(honorYear3, "Dengji/honorYear3");
+            BatchData(honorYear2, "Dengji/honorYear2");
+            BatchData(honorYear1, "Dengji/honorYear1");
         }
 
 

@@ -30,8 +30,8 @@ public class HttpUtil {
 		//2.UrlEncode
 		string urlEncode = Uri.EscapeDataString(jsonString);
 		//3.Base64
-		byte[] B = Encoding.GetEncoding ("utf-8").GetBytes (urlEncode);
-		return Convert.ToBase64String (B);
+		byte[] bytes = Encoding.GetEncoding ("utf-8").GetBytes (urlEncode);
+		return Convert.ToBase64String (bytes);
 	}
 
 	//签名并发送请求: data 只含 postMap, appKey 只参与签名

@@ -11,18 +11,18 @@ public class LoadingManager : MonoBehaviour {
 	public Text tip;
 
 	/// <summary>
-	/// The int Random.Range excludes its upper bound, so ss falls in 0–99 and each of the five tips
+	/// The int Random.Range excludes its upper bound, so roll falls in 0–99 and each of the five tips
 	/// has a 20% chance.
 	/// </summary>
 	void Awake () {
-		int ss = Random.Range (0, 100);
-		if (ss < 20) {
+		int roll = Random.Range (0, 100);
+		if (roll < 20) {
 			tip.text = LangUtil.GetValue (LangKey.LoadingText1);
-		} else if (ss < 40) {
+		} else if (roll < 40) {
 			tip.text = LangUtil.GetValue (LangKey.LoadingText2);
-		} else if (ss < 60) {
+		} else if (roll < 60) {
 			tip.text = LangUtil.GetValue (LangKey.LoadingText3);
-		} else if (ss < 80) {
+		} else if (roll < 80) {
 			tip.text = LangUtil.GetValue (LangKey.LoadingText4);
 		} else {
 			tip.text = LangUtil.GetValue (LangKey.LoadingText5);

@@ -60,7 +60,7 @@ public class OnShootStayPressed : MonoBehaviour  , IPointerDownHandler, IPointer
     {
       if (this.lastPressPointer != this.centerPressPointer)
       {
-        float successX = this.lastPressPointer.x - this.centerPressPointer.x;
+        float offsetX = this.lastPressPointer.x - this.centerPressPointer.x;
 
         float resAngle360 = Angle360(new Vector3(this.lastPressPointer.x - this.centerPressPointer.x, this.lastPressPointer.y - this.centerPressPointer.y, 0));
                 // Only aims more than 10 degrees above the horizontal count. Angle360 is negative
@@ -78,11 +78,11 @@ public class OnShootStayPressed : MonoBehaviour  , IPointerDownHandler, IPointer
                     }
                     // Rotation 0 matches a straight-up drag. A drag of (1,1) gives 45 - 90 = -45
                     // and (-1,1) gives 90 - 45 = 45, mirrored by side.
-                    if (successX > 0)
+                    if (offsetX > 0)
                     {
                         this.moveArrow.localRotation = Quaternion.Euler(0, 0, resAngle360 - 90);
                     }
-                    else if (successX < 0)
+                    else if (offsetX < 0)
                     {
                         this.moveArrow.localRotation = Quaternion.Euler(0, 0, 90 - resAngle360);
                     }

@@ -257,14 +257,14 @@ public class Paiming : HomeApi
         else
         {
             // The reply is read as Result<List<PaimingInfo>>. Only code 200 fills the list.
-            Result<List<PaimingInfo>> data1 = JsonUtility.FromJson<Result<List<PaimingInfo>>>(postData.text);
-            if (data1.code == 200)
+            Result<List<PaimingInfo>> result = JsonUtility.FromJson<Result<List<PaimingInfo>>>(postData.text);
+            if (result.code == 200)
             {
                 if (paimingType.Equals(PaimingType.Zong))
                 {
                     if (gameModel.Equals(GameModel.LimitFast))
                     {
-                        this.zongFastList = data1.data;
+                        this.zongFastList = result.data;
                         // LimitFast scores are shown as minutes and seconds (Time). The other
                         // modes show plain numbers.
                         zongFastAchieveManage.CreateAchieve(this.zongFastList,PaimingValueType.Time);
@@ -281,7 +281,7 @@ public class Paiming : HomeApi
                     }
                     else if (gameModel.Equals(GameModel.LimitTime))
                     {
-                        this.zongTimeList = data1.data;
+                        this.zongTimeList = result.data;
                         zongTimeAchieveManage.CreateAchieve(this.zongTimeList, PaimingValueType.Normal);
                         if (this.zongTimeList.Count == 0)
                         {
@@ -294,7 +294,7 @@ public class Paiming : HomeApi
                     }
                     else
                     {
-                        this.zongArrowList = data1.data;
+                        this.zongArrowList = result.data;
                         zongArrowAchieveManage.CreateAchieve(this.zongArrowList, PaimingValueType.Normal);
                         if (this.zongArrowList.Count == 0)
                         {
@@ -310,7 +310,7 @@ public class Paiming : HomeApi
                 {
                     if (gameModel.Equals(GameModel.LimitFast))
                     {
-                        this.zhouFastList = data1.data;
+                        this.zhouFastList = result.data;
                         zhouFastAchieveManage.CreateAchieve(this.zhouFastList, PaimingValueType.Time);
                         if (this.zhouFastList.Count == 0)
                         {
@@ -323,7 +323,7 @@ public class Paiming : HomeApi
                     }
                     else if (gameModel.Equals(GameModel.LimitTime))
                     {
-                        this.zhouTimeList = data1.data;
+                        this.zhouTimeList = result.data;
                         zhouTimeAchieveManage.CreateAchieve(this.zhouTimeList, PaimingValueType.Normal);
                         if (this.zhouTimeList.Count == 0)
                         {
@@ -336,7 +336,7 @@ public class Paiming : HomeApi
                     }
                     else
                     {
-                        this.zhouArrowList = data1.data;
+                        this.zhouArrowList = result.data;
                         zhouArrowAchieveManage.CreateAchieve(this.zhouArrowList, PaimingValueType.Normal);
                         if (this.zhouArrowList.Count == 0)
                         {

@@ -262,9 +262,9 @@ public class PeopleAI : MonoBehaviour  {
                 }
                 if (Mathf.Abs(BirdBuildManager.instance.bird3s[j].transform.position.x - this.peopleAction.transform.position.x) < this.birdPeopleMaxDistance)
                 {
-                    var maxTargetX = BirdBuildManager.instance.bird3s[j].transform.position.x - this.peopleAction.transform.position.x;
-                    var maxTargetY = BirdBuildManager.instance.bird3s[j].transform.position.y - this.peopleAction.transform.position.y;
-                    float birdAngle360 = this.Angle360(new Vector3(maxTargetX, maxTargetY, 0));
+                    var offsetX = BirdBuildManager.instance.bird3s[j].transform.position.x - this.peopleAction.transform.position.x;
+                    var offsetY = BirdBuildManager.instance.bird3s[j].transform.position.y - this.peopleAction.transform.position.y;
+                    float birdAngle360 = this.Angle360(new Vector3(offsetX, offsetY, 0));
                     // Birds less than 18 degrees above the horizontal are left out, including any
                     // below the archer.
                     if (birdAngle360 < 18f)
@@ -293,9 +293,9 @@ public class PeopleAI : MonoBehaviour  {
                 }
                 if (Mathf.Abs(BirdBuildManager.instance.bird2s[j].transform.position.x - this.peopleAction.transform.position.x) < this.birdPeopleMaxDistance)
                 {
-                    var maxTargetX = BirdBuildManager.instance.bird2s[j].transform.position.x - this.peopleAction.transform.position.x;
-                    var maxTargetY = BirdBuildManager.instance.bird2s[j].transform.position.y - this.peopleAction.transform.position.y;
-                    float birdAngle360 = this.Angle360(new Vector3(maxTargetX, maxTargetY, 0));
+                    var offsetX = BirdBuildManager.instance.bird2s[j].transform.position.x - this.peopleAction.transform.position.x;
+                    var offsetY = BirdBuildManager.instance.bird2s[j].transform.position.y - this.peopleAction.transform.position.y;
+                    float birdAngle360 = this.Angle360(new Vector3(offsetX, offsetY, 0));
                     if (birdAngle360 < 18f)
                     {
                         continue;
@@ -320,9 +320,9 @@ public class PeopleAI : MonoBehaviour  {
                 }
                 if (Mathf.Abs(BirdBuildManager.instance.bird1s[j].transform.position.x - this.peopleAction.transform.position.x) < this.birdPeopleMaxDistance)
                 {
-                    var maxTargetX = BirdBuildManager.instance.bird1s[j].transform.position.x - this.peopleAction.transform.position.x;
-                    var maxTargetY = BirdBuildManager.instance.bird1s[j].transform.position.y - this.peopleAction.transform.position.y;
-                    float birdAngle360 = this.Angle360(new Vector3(maxTargetX, maxTargetY, 0));
+                    var offsetX = BirdBuildManager.instance.bird1s[j].transform.position.x - this.peopleAction.transform.position.x;
+                    var offsetY = BirdBuildManager.instance.bird1s[j].transform.position.y - this.peopleAction.transform.position.y;
+                    float birdAngle360 = this.Angle360(new Vector3(offsetX, offsetY, 0));
                     if (birdAngle360 < 18f)
                     {
                         continue;

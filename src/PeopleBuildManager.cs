@@ -106,16 +106,16 @@ public class PeopleBuildManager : MonoBehaviour {
 			seqs [i] = i;
 		}
 
-		int aa = total - 1;
+		int last = total - 1;
 
 		for (int i = 0; i < total; i++) {
 			if (i >= outNum) {
 				break;
 			}
-			int rdm = Random.Range (0, aa + 1);
+			int rdm = Random.Range (0, last + 1);
 			outResult [i] = seqs [rdm];
-			seqs [rdm] = seqs [aa];
-			aa -= 1;
+			seqs [rdm] = seqs [last];
+			last -= 1;
 		}
 		return outResult;
 	}
