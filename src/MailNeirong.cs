@@ -64,11 +64,10 @@ public class MailNeirong : MonoBehaviour
     /// </summary>
     private string GetSubString(string str, int length)
     {
-        string strTemp = str;
         int strLength = 0, count = 0;
-        for (int i = 0; i < strTemp.Length; i++)
+        for (int i = 0; i < str.Length; i++)
         {
-            if (Regex.IsMatch(strTemp.Substring(i, 1), "[\\u4e00-\\u9fa5]+"))
+            if (Regex.IsMatch(str.Substring(i, 1), "[\\u4e00-\\u9fa5]+"))
             {
                 strLength += 2;
             }
@@ -85,10 +84,10 @@ public class MailNeirong : MonoBehaviour
             // fit.
             if (strLength > length)
             {
-                return strTemp.Substring(0, count) + "..";
+                return str.Substring(0, count) + "..";
             }
         }
-        return strTemp;
+        return str;
     }
 
     public void ShowDetail()

@@ -25,10 +25,10 @@ public class PeopleAction : MonoBehaviour  {
     private AudioSource lagong;
     void Awake() {
         this.anim = GetComponent<Animator>();
-        var ass = GetComponents<AudioSource>();
-        if (ass.Length > 0)
+        var audios = GetComponents<AudioSource>();
+        if (audios.Length > 0)
         {
-            this.lagong = ass[0];
+            this.lagong = audios[0];
         }
     }
     void FixedUpdate()
@@ -273,8 +273,8 @@ public class PeopleAction : MonoBehaviour  {
         }
         if (!PeopleBuildManager.instance.jianSprites.ContainsKey(id))
         {
-            Sprite gongSprite = Resources.Load(CommUtil.GetArrowSprite(id), typeof(Sprite)) as Sprite;
-            PeopleBuildManager.instance.jianSprites.Add(id, gongSprite);
+            Sprite jianSprite = Resources.Load(CommUtil.GetArrowSprite(id), typeof(Sprite)) as Sprite;
+            PeopleBuildManager.instance.jianSprites.Add(id, jianSprite);
         }
         Sprite targetSprite;
         PeopleBuildManager.instance.gongSprites.TryGetValue(id,out targetSprite);
@@ -306,29 +306,22 @@ public class PeopleAction : MonoBehaviour  {
     {
         for (int i = 0; i < this.colorBodys.Length; i++)
         {
-            SpriteRenderer  sr = this.colorBodys[i];
-
             // Offsets add up: each call shifts every renderer by 10 × num, so two calls with 1
             // shift it by 20. Distinct nums keep archers in separate bands of 10.
-            sr.sortingOrder += 10 * num;
+            this.colorBodys[i].sortingOrder += 10 * num;
         }
 
 
         for (int i = 0; i < this.gongSprites.Length; i++)
         {
-            SpriteRenderer sr = this.gongSprites[i];
-
-            sr.sortingOrder += 10 * num;
+            this.gongSprites[i].sortingOrder += 10 * num;
         }
 
-        SpriteRenderer arrowTSr = this.arrowTop.GetComponent<SpriteRenderer>();
-        arrowTSr.sortingOrder += 10 * num;
+        this.arrowTop.GetComponent<SpriteRenderer>().sortingOrder += 10 * num;
 
-        MeshRenderer meshR1 = this.nameObj.GetComponent<MeshRenderer>();
-        meshR1.sortingOrder += 10 * num;
+        this.nameObj.GetComponent<MeshRenderer>().sortingOrder += 10 * num;
 
-        MeshRenderer meshR2 = this.nameShadow.GetComponent<MeshRenderer>();
-        meshR2.sortingOrder += 10 * num;
+        this.nameShadow.GetComponent<MeshRenderer>().sortingOrder += 10 * num;
     }
 
     public void StopLagongSound() {

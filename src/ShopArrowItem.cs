@@ -18,16 +18,12 @@ public class ShopArrowItem : MonoBehaviour
 
     public void  InitLang() {
         long id=this.arrowId;
-        float num=CommUtil.AddPowerByGong(id);
-        float num2=CommUtil.AddWalkSpeedByGong(id);
-        string nameByGong=CommUtil.GetNameByGong(id);
-        float jzdByGong=CommUtil.GetJzdByGong(id);
-    	power.text = LangUtil.GetValue(LangKey.Power)+" : + "+num;
-    	mingjie.text = LangUtil.GetValue(LangKey.Agile)+" : + "+num2;
-    	name.text = nameByGong;
+    	power.text = LangUtil.GetValue(LangKey.Power)+" : + "+CommUtil.AddPowerByGong(id);
+    	mingjie.text = LangUtil.GetValue(LangKey.Agile)+" : + "+CommUtil.AddWalkSpeedByGong(id);
+    	name.text = CommUtil.GetNameByGong(id);
         // Accuracy is shown as a percentage scaled by 40. For example, a jzd of 0.5 displays
         // "+20%".
-        jzd.text=LangUtil.GetValue(LangKey.Accuracy)+" : + "+(jzdByGong*40)+"%";
+        jzd.text=LangUtil.GetValue(LangKey.Accuracy)+" : + "+(CommUtil.GetJzdByGong(id)*40)+"%";
         needBuyObj.GetComponentInChildren<Text>().text=LangUtil.GetValue(LangKey.NeedBuy);
         usingObj.GetComponentInChildren<Text>().text=LangUtil.GetValue(LangKey.InUsing);
         this.InitDataStatus();

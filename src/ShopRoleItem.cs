@@ -16,12 +16,9 @@ public class ShopRoleItem : MonoBehaviour
 
     public void  InitLang() {
         long id=this.roleId;
-        float powerByRole=CommUtil.GetPowerByRole(id);
-        float walkSpeedByRole=CommUtil.GetWalkSpeedByRole(id);
-        string nameByRole=CommUtil.GetNameByRole(id);
-        power.text=LangUtil.GetValue(LangKey.Power)+" : "+powerByRole;
-        mingjie.text=LangUtil.GetValue(LangKey.Agile)+" : "+walkSpeedByRole;
-        name.text=nameByRole;
+        power.text=LangUtil.GetValue(LangKey.Power)+" : "+CommUtil.GetPowerByRole(id);
+        mingjie.text=LangUtil.GetValue(LangKey.Agile)+" : "+CommUtil.GetWalkSpeedByRole(id);
+        name.text=CommUtil.GetNameByRole(id);
         needBuyObj.GetComponentInChildren<Text>().text=LangUtil.GetValue(LangKey.NeedBuy);
         usingObj.GetComponentInChildren<Text>().text=LangUtil.GetValue(LangKey.InUsing);
         this.InitDataStatus();

@@ -141,25 +141,24 @@ public class User :HomeApi
     /// 13). The sixth ideograph would make 15.
     /// </summary>
     private string GetSubString(string str,int length){
-        string str2=str;
-        int num=0;
-        int num2=0;
-        for (int i=0;i<str2.Length;i++){
+        int strLength=0;
+        int count=0;
+        for (int i=0;i<str.Length;i++){
             // Only characters in the range U+4E00 to U+9FA5 count double. Any other wide character
             // counts as 1.
-            if (Regex.IsMatch(str2.Substring(i,1),"[\\u4e00-\\u9fa5]+")){
-                num+=2;
+            if (Regex.IsMatch(str.Substring(i,1),"[\\u4e00-\\u9fa5]+")){
+                strLength+=2;
             }else{
-                num++;
+                strLength++;
             }
-            if (num <= length){
-                num2++;
+            if (strLength <= length){
+                count++;
             }
-            if (num > length){
-                return str2.Substring(0,num2);
+            if (strLength > length){
+                return str.Substring(0,count);
             }
         }
-        return str2;
+        return str;
     }
 
     private IEnumerator UpdateUser(string newNick){
