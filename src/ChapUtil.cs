@@ -345,8 +345,8 @@ public class ChapUtil{
 			}
 		}
 		info.ifShowScore = ifShowScore;
-		// Stages end early by default. Only a group-ranking goal turns this off, presumably
-		// because ranking depends on the whole match.
+		// Stages end early by default. Only a group-ranking goal turns this off, because the place
+		// in the group is judged when the limit is reached.
 		bool ifSoonEnd = true;
 		foreach (ChapTask task in info.chapTaskList) {
 			if(ChapTaskType.ShootGroupOrder.Equals(task.chapTaskType)){

@@ -460,7 +460,7 @@ public class HomeLanguage : MonoBehaviour
         shareTip2Text.text = LangUtil.GetValue(LangKey.EveryDayGet10Gold);
 
         // In offline mode the profile, check-in, invite, shop, ranking, rules and review labels
-        // are left as they are, probably because those screens depend on server data.
+        // are left as they are, as those screens depend on server data.
         if(GameParam.isWorkOff)
         {
             return;

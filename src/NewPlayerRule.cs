@@ -20,8 +20,8 @@ public class NewPlayerRule : HomeApi
         {
             instance = this;
         }
-        // Presumably lets the background close this window itself. The flag's meaning is defined
-        // in HomeApi.
+        // The guide closes itself past its last page, so a tap on the overlay leaves it open (see
+        // HomeApi).
         selfColseWindow = true;
     }
 

@@ -34,8 +34,7 @@ public class PaimingNeirong : MonoBehaviour {
         {
             score.text = sc + string.Empty;
         }
-        // The player's own row gets a green tint. Nothing in the shown code resets it if the row
-        // is reused.
+        // The player's own row gets a green tint. Rows are never reused, so nothing resets it.
         if(uid == GameParam.userInfo.userId)
         {
             GetComponent<Image>().color = new Color(0, 0.75f, 0, 1);

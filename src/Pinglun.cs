@@ -2,7 +2,7 @@ using UnityEngine;
 using UnityEngine.UI;
 
 /// <summary>
-/// Review prompt. Opening it clears canGo, and the shown code here does not set it back.
+/// Review prompt. Opening it clears canGo; the overlay sets it back when it closes the window.
 /// </summary>
 public class Pinglun : HomeApi
 {
