@@ -1,6 +1,6 @@
 using UnityEngine;
 
-/// <summary>J22: challenge mode through the real Challange window, GamePlay scene and server stand-in.</summary>
+/// <summary>Challenge mode through the real Challange window, GamePlay scene and server stand-in.</summary>
 public class ChallengeTests
 {
     /// <summary>Opens the challenge window at the given level (the ones before it passed) and starts it.</summary>
@@ -33,7 +33,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void J22_Level1PassedOnlineIsRecordedAndOfflineIsSavedLocally()
+    public void Level1PassedOnlineIsRecordedAndOfflineIsSavedLocally()
     {
         using var s = Challenge(1, online: true);
         Assert.Equal("2:00", s.Text("ChallengeManager/challenge/limitText"));
@@ -54,7 +54,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void J22_Level2CountsArrowsAndEndsWithTheTwelfthBird()
+    public void Level2CountsArrowsAndEndsWithTheTwelfthBird()
     {
         using var s = Challenge(2, online: true);
         Assert.Equal("20", s.Text("ChallengeManager/challenge/limitText"));
@@ -67,7 +67,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void J22_AGroupLevelIsJudgedByThePlaceAtTheLimit()
+    public void AGroupLevelIsJudgedByThePlaceAtTheLimit()
     {
         using var s = Challenge(5, online: false);
         Assert.Equal(6, Engine.Objects.Count(o => o.GetComponent<PeopleAction>() != null));
@@ -84,7 +84,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void J22_LostAtTheLimitAfterBuyingMoreTime()
+    public void LostAtTheLimitAfterBuyingMoreTime()
     {
         using var s = Challenge(1, online: true);
         s.Do("wait 126");
@@ -105,7 +105,7 @@ public class ChallengeTests
     }
 
     [Fact]
-    public void J22_LostAtTheLimitWithoutTheGold()
+    public void LostAtTheLimitWithoutTheGold()
     {
         using var s = Challenge(1, online: false);
         s.Do("wait 126", "click ChallengeManager.Buy 2");
@@ -129,7 +129,7 @@ public class ChallengeRuleTests
         => new ChapTask { chapTaskType = type, taskTotal = 99, ifTotalThanDo = true, birdType = bird, judeTotal = judeTotal, englishName = type.ToString() };
 
     [Fact]
-    public void J22_EachTaskCountsWhatPlayGives()
+    public void EachTaskCountsWhatPlayGives()
     {
         var level = new ChapLevel
         {

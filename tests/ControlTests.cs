@@ -1,13 +1,13 @@
 using UnityEngine;
 using UnityEngine.EventSystems;
 
-/// <summary>J20: the aim controls, the drawn path and the camera, in the real GamePlay scene.</summary>
+/// <summary>The aim controls, the drawn path and the camera, in the real GamePlay scene.</summary>
 public class ControlTests
 {
     private static PointerEventData At(float x, float y) => new PointerEventData { position = new Vector2(x, y) };
 
     [Fact]
-    public void J20_FixedAimWalksAimsAlongTheDrawnPathAndTheCameraLeadsTheView()
+    public void FixedAimWalksAimsAlongTheDrawnPathAndTheCameraLeadsTheView()
     {
         using var s = PlayTests.Play("LimitTime", online: false);
         PrefsUtil.ChangeView(View.Biggest.ToString());
@@ -46,7 +46,7 @@ public class ControlTests
     }
 
     [Fact]
-    public void J20_FreeAimShootsUpWalksDownAndTheSwitchShowsOnlyWhenOn()
+    public void FreeAimShootsUpWalksDownAndTheSwitchShowsOnlyWhenOn()
     {
         using var s = PlayTests.Play("LimitTime", online: false);
         Assert.True(GameUIManager.instance.changeModelObj.activeSelf);

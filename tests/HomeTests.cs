@@ -6,7 +6,7 @@ using UnityEngine.UI;
 public class HomeTests
 {
     [Fact]
-    public void J1_LoginShowsThePlayerNoticeAndMailAndTheGuideOnTheFirstRunOnly()
+    public void LoginShowsThePlayerNoticeAndMailAndTheGuideOnTheFirstRunOnly()
     {
         using var s = new Session(options: new ServerOptions { Notice = "Big match tonight" });
         s.Start().Do("wait 1");
@@ -30,7 +30,7 @@ public class HomeTests
     }
 
     [Fact]
-    public void J1_ANewerServerVersionPromptsForTheUpdate()
+    public void ANewerServerVersionPromptsForTheUpdate()
     {
         using var s = new Session(options: new ServerOptions { Version = Constants.Version + 1 });
         s.Start().Do("wait 1");
@@ -43,7 +43,7 @@ public class HomeTests
     }
 
     [Fact]
-    public void J2_NoServerOfflinePlayThenReconnect()
+    public void NoServerOfflinePlayThenReconnect()
     {
         using var s = new Session();
         s.StopServer();
@@ -72,7 +72,7 @@ public class HomeWindowTests
         "levelScore", "0", "goldScore", "0", "gameScore", score + "");
 
     [Fact]
-    public void J3_ProfileFormatsScoresAndANewNicknameIsCutAndSaved()
+    public void ProfileFormatsScoresAndANewNicknameIsCutAndSaved()
     {
         using var s = new Session();
         s.Login();
@@ -92,7 +92,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J4_CheckInMarksTodayAndASecondTryIsRefused()
+    public void CheckInMarksTodayAndASecondTryIsRefused()
     {
         using var s = new Session();
         s.Login().Do("click CheckIn.OpenCheckIn");
@@ -121,7 +121,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J5_InviteByGameIdBringsGoldAndRefusesAnUnknownId()
+    public void InviteByGameIdBringsGoldAndRefusesAnUnknownId()
     {
         using var s = new Session();
         s.Login("phone-2");
@@ -140,7 +140,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J6_ReadingAMailDropsTheBadgeAndIsKeptOnTheServer()
+    public void ReadingAMailDropsTheBadgeAndIsKeptOnTheServer()
     {
         using var s = new Session();
         s.Login();
@@ -157,7 +157,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J7_RankingsListTheResultsTheServerHolds()
+    public void RankingsListTheResultsTheServerHolds()
     {
         using var s = new Session();
         s.Login("phone-2");
@@ -183,7 +183,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J8_ChallengeRankingOrdersByLevel()
+    public void ChallengeRankingOrdersByLevel()
     {
         using var s = new Session();
         s.Login("phone-2");
@@ -197,7 +197,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J9_ChallengeInfoShowsTheNextLevelOnlineOfflineAndAllCleared()
+    public void ChallengeInfoShowsTheNextLevelOnlineOfflineAndAllCleared()
     {
         using var s = new Session();
         s.Login().Do("click Challange.OpenChallange", "wait 0.5");
@@ -221,7 +221,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J10_HonoursShowOneMedalPerCountOrNone()
+    public void HonoursShowOneMedalPerCountOrNone()
     {
         using var s = new Session();
         s.Login("phone-2").Do("click Honor.OpenHonor");
@@ -236,7 +236,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J11_SettingsRelabelHomeAtOnceAndAreSaved()
+    public void SettingsRelabelHomeAtOnceAndAreSaved()
     {
         using var s = new Session();
         s.Login().Do("click Setting.OpenSetting", "click Setting.ChoseLanguage Chinese", "click Setting.ChoseControl Free", "click Setting.ChoseView Biggest");
@@ -250,7 +250,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J12_ShareLinkCarriesTheGameIdAndCopyGoesThroughAndroid()
+    public void ShareLinkCarriesTheGameIdAndCopyGoesThroughAndroid()
     {
         using var s = new Session();
         s.Login().Do("click Share.OpenShare");
@@ -268,7 +268,7 @@ public class HomeWindowTests
     }
 
     [Fact]
-    public void J13_ReviewPromptOpensTheStoreAndHidesForGoodOnceDone()
+    public void ReviewPromptOpensTheStoreAndHidesForGoodOnceDone()
     {
         using var s = new Session();
         s.Login();

@@ -39,7 +39,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J17_TimeModeScoresThePlayersHitsAndSendsTheResultWithBonuses()
+    public void TimeModeScoresThePlayersHitsAndSendsTheResultWithBonuses()
     {
         using var s = Play("LimitTime");
         Assert.Equal(6, Engine.Objects.Count(o => o.GetComponent<PeopleAction>() != null));
@@ -68,7 +68,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J17_LowScoresAndOfflineGamesAreNotSentAndAFailedSendCanBeResent()
+    public void LowScoresAndOfflineGamesAreNotSentAndAFailedSendCanBeResent()
     {
         using (var low = Play("LimitTime"))
         {
@@ -98,7 +98,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J18_ArrowModeEndsWithTheThirtiethArrow()
+    public void ArrowModeEndsWithTheThirtiethArrow()
     {
         using var s = Play("LimitArrow");
         Assert.Equal("30", s.Text("GameUI/limitArrow/arrows"));
@@ -112,7 +112,7 @@ public class PlayTests
     }
 
     [Fact]
-    public void J19_FastModeTimesThePlayerAloneUntilTheLastBirdAndSendsTheTime()
+    public void FastModeTimesThePlayerAloneUntilTheLastBirdAndSendsTheTime()
     {
         using var s = Play("LimitFast");
         Assert.Single(Engine.Objects, o => o.GetComponent<PeopleAction>() != null);

@@ -1,10 +1,10 @@
 using UnityEngine;
 
-/// <summary>J21, J16, J23: the round's own controls, its ads and its weather.</summary>
+/// <summary>The round's own controls, its ads and its weather.</summary>
 public class RoundTests
 {
     [Fact]
-    public void J21_BoardSizePauseReplayQuitAndGameOver()
+    public void BoardSizePauseReplayQuitAndGameOver()
     {
         using var s = PlayTests.Play("LimitTime", online: false);
         s.Do("click GameUIManager.ChangeBigOrSmallBoard");
@@ -31,7 +31,7 @@ public class RoundTests
     }
 
     [Fact]
-    public void J16_BannersEachScreenAnInterstitialEveryFourthGameAndTheVideoPaysOnce()
+    public void BannersEachScreenAnInterstitialEveryFourthGameAndTheVideoPaysOnce()
     {
         int total = Constants.GamePlayTotalTime;
         Constants.GamePlayTotalTime = 30;
@@ -70,7 +70,7 @@ public class RoundTests
     [Theory]
     [InlineData(12)]
     [InlineData(0)]
-    public void J23_TheWeatherFollowsTheHour(int hour)
+    public void TheWeatherFollowsTheHour(int hour)
     {
         bool night = hour == 0;
         var seen = new HashSet<string>();

@@ -1,10 +1,10 @@
 using UnityEngine;
 
-/// <summary>J14: the shop through the real Home scene and the server stand-in.</summary>
+/// <summary>The shop through the real Home scene and the server stand-in.</summary>
 public class ShopTests
 {
     [Fact]
-    public void J14_BuyABowWithEnoughGoldRetryAFailedRequestAndBeRefusedWithout()
+    public void BuyABowWithEnoughGoldRetryAFailedRequestAndBeRefusedWithout()
     {
         using var s = new Session();
         s.Login().Do("click Shop.OpenShop", "wait 0.5");
@@ -36,7 +36,7 @@ public class ShopTests
     }
 
     [Fact]
-    public void J14_SwitchOwnedRolesAndTheNextGamePlaysAndSendsThoseInUse()
+    public void SwitchOwnedRolesAndTheNextGamePlaysAndSendsThoseInUse()
     {
         using var s = new Session();
         s.Login();
