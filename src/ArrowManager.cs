@@ -155,11 +155,11 @@ public class ArrowManager : MonoBehaviour
             return;
         }
         Vector3 offset = new Vector3(0, 0, 0);
-        // Each marker advances two 0.02 s steps, and gravity is applied to yPower before each
+        // Each marker advances two fixed steps, and gravity is applied to yPower before each
         // displacement.
         for (int i = 0; i < 2; i++) {
-            yPower -= Constants.ArrowGravity * 0.02f;
-            offset += new Vector3(Constants.ArrowSpeed * xPower * 0.02f , Constants.ArrowSpeed * yPower * 0.02f, 0);
+            yPower -= Constants.ArrowGravity * Time.fixedDeltaTime;
+            offset += new Vector3(Constants.ArrowSpeed * xPower * Time.fixedDeltaTime , Constants.ArrowSpeed * yPower * Time.fixedDeltaTime, 0);
         }
         Vector3 temp = fromPos + offset;
         paths[id].position = temp;
