@@ -592,25 +592,25 @@ public class GameUIManager : MonoBehaviour
                 }else{
                     addGameObj1Tip.text = string.Format(LangUtil.GetValue(LangKey.PlayInTeamOrder),myMingci);
                     addGameObj2Tip.text = string.Format(LangUtil.GetValue(LangKey.PlayShootPhoenxNum),shootRedBirdNum);
-                    int scoreTemp = 4-myMingci;
-                    if(scoreTemp<0){
-                        scoreTemp = 0;
+                    int orderScore = 4-myMingci;
+                    if(orderScore<0){
+                        orderScore = 0;
                     }
-                    int goldTemp = 3-myMingci;
-                    if(goldTemp<0){
-                        goldTemp = 0;
+                    int orderGold = 3-myMingci;
+                    if(orderGold<0){
+                        orderGold = 0;
                     }
-                    addLevel1.text = "+"+scoreTemp;
-                    addGold1.text = "+"+goldTemp;
-                    extrAddScore+=scoreTemp;
-                    extrAddGold+=goldTemp;
+                    addLevel1.text = "+"+orderScore;
+                    addGold1.text = "+"+orderGold;
+                    extrAddScore+=orderScore;
+                    extrAddGold+=orderGold;
 
-                    int xscoreTemp = shootRedBirdNum*2;
-                    int xgoldTemp = shootRedBirdNum;
-                    addLevel2.text = "+"+xscoreTemp;
-                    addGold2.text = "+"+xgoldTemp;
-                    extrAddScore+=xscoreTemp;
-                    extrAddGold+=xgoldTemp;
+                    int phoenixScore = shootRedBirdNum*2;
+                    int phoenixGold = shootRedBirdNum;
+                    addLevel2.text = "+"+phoenixScore;
+                    addGold2.text = "+"+phoenixGold;
+                    extrAddScore+=phoenixScore;
+                    extrAddGold+=phoenixGold;
                 }
             }else{
                 addLevel2.text = "+2";

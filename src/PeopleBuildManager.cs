@@ -58,32 +58,32 @@ public class PeopleBuildManager : MonoBehaviour {
 		yield return new WaitForSeconds (0.5f);
 		int aiId = 0;
 		if (i == playerNum) {
-			GameObject play = PrefabUtil.ProducePrefab (CommUtil.GetPrefabPeopleName (GameParam.userInfo.lastUseRoleId));
-			play.transform.position = peoplePoints[i].position;
-			play.GetComponentInChildren<PeopleAction> ().SetName (GameParam.userInfo.nickname, true, -1);
-			play.GetComponentInChildren<PeopleAction> ().SetGongType (GameParam.userInfo.lastUseArrowId);
-			play.GetComponentInChildren<PeopleAction> ().SetProperty (GameParam.userInfo.lastUseRoleId,GameParam.userInfo.lastUseArrowId);
-			play.GetComponentInChildren<PeopleAction> ().ResetOrderNum (i);
+			GameObject player = PrefabUtil.ProducePrefab (CommUtil.GetPrefabPeopleName (GameParam.userInfo.lastUseRoleId));
+			player.transform.position = peoplePoints[i].position;
+			player.GetComponentInChildren<PeopleAction> ().SetName (GameParam.userInfo.nickname, true, -1);
+			player.GetComponentInChildren<PeopleAction> ().SetGongType (GameParam.userInfo.lastUseArrowId);
+			player.GetComponentInChildren<PeopleAction> ().SetProperty (GameParam.userInfo.lastUseRoleId,GameParam.userInfo.lastUseArrowId);
+			player.GetComponentInChildren<PeopleAction> ().ResetOrderNum (i);
 			// Only the player's archer gets an AudioListener.
-			play.GetComponentInChildren<PeopleAction> ().gameObject.AddComponent <AudioListener> ();
+			player.GetComponentInChildren<PeopleAction> ().gameObject.AddComponent <AudioListener> ();
 
-			play.GetComponent<PeopleAI> ().SetIsAI (false, 0);
-			play.GetComponentInChildren<ArrowManager> ().SetLineRender (GameParam.userInfo.lastUseArrowId);
-			play.GetComponentInChildren<ArrowManager> ().SetArrowType (GameParam.userInfo.lastUseArrowId,false);
-			GameUIManager.instance.SetUIControl (play.GetComponentInChildren<ArrowManager> (), play.GetComponentInChildren<PeopleAction> ());
-			cameraMove.player = play.GetComponentInChildren<PeopleAction> ().transform;
-			cameraMove.SetDirectPosition (play.GetComponentInChildren<PeopleAction> ().transform.position.x);
+			player.GetComponent<PeopleAI> ().SetIsAI (false, 0);
+			player.GetComponentInChildren<ArrowManager> ().SetLineRender (GameParam.userInfo.lastUseArrowId);
+			player.GetComponentInChildren<ArrowManager> ().SetArrowType (GameParam.userInfo.lastUseArrowId,false);
+			GameUIManager.instance.SetUIControl (player.GetComponentInChildren<ArrowManager> (), player.GetComponentInChildren<PeopleAction> ());
+			cameraMove.player = player.GetComponentInChildren<PeopleAction> ().transform;
+			cameraMove.SetDirectPosition (player.GetComponentInChildren<PeopleAction> ().transform.position.x);
 		} else {
-			GameObject peo = PrefabUtil.ProducePrefab (CommUtil.GetPrefabPeopleName (GameParam.userInfo.matchRoles [randoms [i]].lastUseRoleId));
-			peo.transform.position = peoplePoints[i].position;
-			peo.GetComponentInChildren<PeopleAction> ().SetName (GameParam.userInfo.matchRoles [randoms [i]].name, false, aiId);
+			GameObject people = PrefabUtil.ProducePrefab (CommUtil.GetPrefabPeopleName (GameParam.userInfo.matchRoles [randoms [i]].lastUseRoleId));
+			people.transform.position = peoplePoints[i].position;
+			people.GetComponentInChildren<PeopleAction> ().SetName (GameParam.userInfo.matchRoles [randoms [i]].name, false, aiId);
 
-			peo.GetComponentInChildren<PeopleAction> ().SetGongType (GameParam.userInfo.matchRoles [randoms [i]].lastUseArrowId);
-			peo.GetComponentInChildren<PeopleAction> ().SetProperty (GameParam.userInfo.matchRoles[randoms[i]].lastUseRoleId,GameParam.userInfo.matchRoles[randoms[i]].lastUseArrowId );
-			peo.GetComponentInChildren<PeopleAction> ().ResetOrderNum (i);
+			people.GetComponentInChildren<PeopleAction> ().SetGongType (GameParam.userInfo.matchRoles [randoms [i]].lastUseArrowId);
+			people.GetComponentInChildren<PeopleAction> ().SetProperty (GameParam.userInfo.matchRoles[randoms[i]].lastUseRoleId,GameParam.userInfo.matchRoles[randoms[i]].lastUseArrowId );
+			people.GetComponentInChildren<PeopleAction> ().ResetOrderNum (i);
 
-			peo.GetComponent<PeopleAI> ().SetIsAI (true, Random.Range (0.01f, 1));
-			peo.GetComponentInChildren<ArrowManager> ().SetArrowType (GameParam.userInfo.matchRoles [randoms [i]].lastUseArrowId,true);
+			people.GetComponent<PeopleAI> ().SetIsAI (true, Random.Range (0.01f, 1));
+			people.GetComponentInChildren<ArrowManager> ().SetArrowType (GameParam.userInfo.matchRoles [randoms [i]].lastUseArrowId,true);
 			aiId++;
 		}
 
